@@ -1,0 +1,1 @@
+<%@ Application Inherits="smile_appgolive_api.WebApiApplication" Language="C#" %>
