@@ -93,6 +93,12 @@ namespace smile_appgolive_api.Controllers
             }
             catch (Exception e)
             {
+                // the application and its agreement are recorded; only the log line failed
+                if (resForAppentry.status == "1")
+                {
+                    return resForAppentry;
+                }
+
                 string errorMessage = (e.InnerException ?? e).Message;
 
                 htpost["p_code_header"] = param.lessee;
