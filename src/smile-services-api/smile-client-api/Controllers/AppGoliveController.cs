@@ -18,7 +18,7 @@ namespace smile_appgolive_api.Controllers
         {
             GeneralDAL generalDAL = null;
             Hashtable htpost = null;
-            int coretaxs = 0;
+            int applicationId = 0;
             try
             {
                 generalDAL = new GeneralDAL();
@@ -71,9 +71,9 @@ namespace smile_appgolive_api.Controllers
                 htpost["p_mod_date"] = System.DateTime.Now;
                 htpost["p_mod_by"] = "API";
                 htpost["p_mod_ip_address"] = "127.0.0.1";
-                generalDAL.Insert("xsp_ls_application_insert_appgolive_api", htpost, ref coretaxs);
+                generalDAL.Insert("xsp_ls_application_insert_appgolive_api", htpost, ref applicationId);
 
-                htpost["p_ls_applicationid"] = coretaxs;
+                htpost["p_ls_applicationid"] = applicationId;
 
                 var objData = generalDAL.GetRow("xsp_ls_agreement_getrow_api", htpost);
 
